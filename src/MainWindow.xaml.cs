@@ -70,6 +70,8 @@ namespace eldanix
         /// </summary>
         public MainWindow()
         {
+            // Teksty startują w języku _currentLang, a nie w języku systemu
+            Tlumacz.Instance.ZmienJezyk(_currentLang);
             InitializeComponent();
 
             BazaDanych.InicjalizujBaze();
