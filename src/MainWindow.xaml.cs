@@ -58,8 +58,8 @@ namespace eldanix
         /// </summary>
         private string _sciezkaZalacznika = string.Empty;
         /// <summary>
-        /// Recipient lists live beside the executable, whereas the dane folder and the licence file
-        /// path are relative to the current working directory.
+        /// Recipient lists live beside the executable, as do the dane and raport folders and the
+        /// licence file.
         /// </summary>
         private string _katalogList = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ListaMailingowa");
 
@@ -93,9 +93,9 @@ namespace eldanix
             // shown in LblLicencjaInfo.
             try
             {
-                // A relative path, resolved against the process's current working directory rather
-                // than the executable folder.
-                string przecho = "dane/token.key";
+                // Beside the executable, where KonfigWindow imports the token, whatever the working
+                // directory.
+                string przecho = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "dane", "token.key");
 
                 if (!File.Exists(przecho))
                 {
@@ -141,20 +141,20 @@ namespace eldanix
         }
 
         /// <summary>
-        /// Creates the dane and raport folders relative to the working directory, plus the list
-        /// folder beside the executable. It then seeds one sample list per language only if that
-        /// file is missing, so edited lists are never overwritten.
+        /// Creates the dane and raport folders and the list folder, all beside the executable. It
+        /// then seeds one sample list per language only if that file is missing, so edited lists
+        /// are never overwritten.
         /// </summary>
         private void InicjalizujPlikiCsv()
         {
-            if (!Directory.Exists("dane"))
+            if (!Directory.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "dane")))
             {
-                Directory.CreateDirectory("dane");
+                Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "dane"));
             }
 
-            if (!Directory.Exists("raport"))
+            if (!Directory.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "raport")))
             {
-                Directory.CreateDirectory("raport");
+                Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "raport"));
             }
 
             if (!Directory.Exists(_katalogList))

@@ -58,12 +58,12 @@ public partial class KonfigWindow : Window
                 string rawCipher = File.ReadAllText(dialog.FileName, Encoding.UTF8).Trim();
                 string plainToken = Syfer.OdszyfrujHaslo(rawCipher) ?? "";
 
-                // The prefix is 10 characters long, so a valid token must carry at least one more
-                // character, and everything after the prefix is taken as the user name. For
-                // example, "TOKENPREF-abc" gives "abc", while a bare "TOKENPREF-" is rejected.
-                if (plainToken.StartsWith("TOKENPREF-") && plainToken.Length > 10)
+                // The prefix is the one MainWindow.WeryfikujLicencje requires. A valid token must
+                // carry at least one more character, and everything after the prefix is taken as
+                // the user name; a bare prefix is rejected.
+                if (plainToken.StartsWith("YOUR_LICENSE_PREFIX-") && plainToken.Length > "YOUR_LICENSE_PREFIX-".Length)
                 {
-                    string userName = plainToken.Substring(10);
+                    string userName = plainToken.Substring("YOUR_LICENSE_PREFIX-".Length);
                     _czyTokenPoprawny = true;
                     _wybranyTokenSciezka = dialog.FileName;
                     TxtTokenSciezka.Text = dialog.FileName;
