@@ -41,6 +41,10 @@ namespace eldanix
         /// ChkZgoda_CheckedChanged and BtnWyslij_Click require it before a send can start.
         /// </summary>
         private bool _licencjaAktywna = false;
+        /// <summary>
+        /// Prefix of the decrypted licence text, required here and by KonfigWindow's token import.
+        /// </summary>
+        internal const string PrefiksLicencji = "YOUR_LICENSE_PREFIX-";
 
         /// <summary>
         /// Remainder of the decrypted licence text after the prefix, and empty whenever the licence
@@ -106,14 +110,14 @@ namespace eldanix
                 string odczyt = Syfer.OdszyfrujHaslo(hexZaszyfrowany);
                 // An empty or null decryption result counts as an invalid licence, just like a
                 // missing prefix.
-                if (string.IsNullOrEmpty(odczyt) || !odczyt.StartsWith("YOUR_LICENSE_PREFIX-"))
+                if (string.IsNullOrEmpty(odczyt) || !odczyt.StartsWith(PrefiksLicencji))
                 {
                     throw new Exception(Langs.Lang.txt_licencja_niepoprawna);
                 }
 
                 // With the prefix followed by "A1B2", the token becomes "A1B2" and passes the
                 // length check; a remainder of "AB" would be rejected.
-                string token = odczyt.Substring("YOUR_LICENSE_PREFIX-".Length);
+                string token = odczyt.Substring(PrefiksLicencji.Length);
                 if (token.Length < 3)
                 {
                     throw new Exception(Langs.Lang.txt_licencja_blad_dane);

@@ -61,9 +61,9 @@ public partial class KonfigWindow : Window
                 // The prefix is the one MainWindow.WeryfikujLicencje requires. A valid token must
                 // carry at least one more character, and everything after the prefix is taken as
                 // the user name; a bare prefix is rejected.
-                if (plainToken.StartsWith("YOUR_LICENSE_PREFIX-") && plainToken.Length > "YOUR_LICENSE_PREFIX-".Length)
+                if (plainToken.StartsWith(MainWindow.PrefiksLicencji) && plainToken.Length > MainWindow.PrefiksLicencji.Length)
                 {
-                    string userName = plainToken.Substring("YOUR_LICENSE_PREFIX-".Length);
+                    string userName = plainToken.Substring(MainWindow.PrefiksLicencji.Length);
                     _czyTokenPoprawny = true;
                     _wybranyTokenSciezka = dialog.FileName;
                     TxtTokenSciezka.Text = dialog.FileName;
