@@ -151,14 +151,17 @@ namespace eldanix
         /// </summary>
         private void InicjalizujPlikiCsv()
         {
-            if (!Directory.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "dane")))
+            string katalogDane = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "dane");
+            string katalogRaport = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "raport");
+
+            if (!Directory.Exists(katalogDane))
             {
-                Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "dane"));
+                Directory.CreateDirectory(katalogDane);
             }
 
-            if (!Directory.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "raport")))
+            if (!Directory.Exists(katalogRaport))
             {
-                Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "raport"));
+                Directory.CreateDirectory(katalogRaport);
             }
 
             if (!Directory.Exists(_katalogList))
