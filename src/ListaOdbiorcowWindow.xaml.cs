@@ -60,20 +60,31 @@ namespace eldanix
             GridOdbiorcy.ItemsSource = _listaOdbiorcow;
         }
 
-        private void ZapiszDaneDoPliku()
+        private bool ZapiszDaneDoPliku()
         {
             // Używamy StringBuildera do szybszego sklejenia tekstu w pamięci
             var sb = new System.Text.StringBuilder();
             foreach (var odbiorca in _listaOdbiorcow)
             {
-                sb.AppendLine($"{odbiorca.Email};{odbiorca.Nazwa}");
+                // Średnik w nazwie przeciąłby wiersz przy odczycie, więc zapisujemy go jako przecinek
+                sb.AppendLine($"{odbiorca.Email};{odbiorca.Nazwa.Replace(";", ",")}");
             }
 
             // UTF8Encoding(false) oznacza zapis BEZ tak zwanego BOM (Byte Order Mark)
             var kodowanieBezBom = new System.Text.UTF8Encoding(false);
             // Overwrites the file completely rather than appending, so deleted rows disappear from
-            // disk.
-            System.IO.File.WriteAllText(_sciezkaPlikuCsv, sb.ToString(), kodowanieBezBom);
+            // disk. A locked or read-only file is reported and false tells the caller to undo its
+            // change, so the grid keeps mirroring the file.
+            try
+            {
+                System.IO.File.WriteAllText(_sciezkaPlikuCsv, sb.ToString(), kodowanieBezBom);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                System.Windows.MessageBox.Show(eldanix.Langs.Lang.log_konfig_3 + ": " + ex.Message, eldanix.Langs.Lang.naglowek3, MessageBoxButton.OK, MessageBoxImage.Error);
+                return false;
+            }
         }
 
         private void BtnDodaj_Click(object sender, RoutedEventArgs e)
@@ -92,7 +103,11 @@ namespace eldanix
             _listaOdbiorcow.Add(new Odbiorca(email, nazwa));
 
             // Od razu zapisujemy do pliku na dysku
-            ZapiszDaneDoPliku();
+            if (!ZapiszDaneDoPliku())
+            {
+                _listaOdbiorcow.RemoveAt(_listaOdbiorcow.Count - 1);
+                return;
+            }
 
             // Czyścimy pola tekstowe po udanym dodaniu
             TxtNowyEmail.Clear();
@@ -133,8 +148,12 @@ namespace eldanix
                 {
                     // The ObservableCollection notifies the bound grid, so the row vanishes
                     // without a reload.
+                    int indeks = _listaOdbiorcow.IndexOf(odbiorca);
                     _listaOdbiorcow.Remove(odbiorca);
-                    ZapiszDaneDoPliku(); // Od razu aktualizujemy plik CSV
+                    if (!ZapiszDaneDoPliku()) // Od razu aktualizujemy plik CSV
+                    {
+                        _listaOdbiorcow.Insert(indeks, odbiorca);
+                    }
                 }
             }
         }

@@ -555,11 +555,11 @@ namespace eldanix
             string smtpHost = BazaDanych.PobierzUstawienie("SmtpHost", "");
             string smtpPortStr = BazaDanych.PobierzUstawienie("SmtpPort", "465");
 
-            if (string.IsNullOrEmpty(smtpEmail) || string.IsNullOrEmpty(smtpHost))
+            if (string.IsNullOrEmpty(smtpEmail) || string.IsNullOrEmpty(smtpHost) || !int.TryParse(smtpPortStr, out int smtpPort))
             {
                 Status.Negatywne(status_gotowy, Langs.Lang.error_17);
                 return;
-            }            int smtpPort = int.Parse(smtpPortStr);
+            }
             // A null decryption result becomes empty. An empty password is rejected later, inside
             // the try block after the list has been read, so it is reported in the log.
             string haslo = Syfer.OdszyfrujHaslo(hexHaslo)?.Trim() ?? "";
@@ -570,8 +570,8 @@ namespace eldanix
             TxtLogi.AppendText($"{Langs.Lang.log_text_20}\n");
 
             // Each run gets a new token source. Its token is passed to connecting, sending, the
-            // pauses and the report writes, but authentication uses CancellationToken.None, so
-            // Stop does not interrupt the login step itself.
+            // pauses and the report rows, but authentication and the closing report step use
+            // CancellationToken.None, so Stop interrupts neither the login nor the reports.
             _cancellationTokenSource = new CancellationTokenSource();
             var token = _cancellationTokenSource.Token;
             Status.Zolte(status_gotowy, Langs.Lang.status_wysylanie);
@@ -784,7 +784,7 @@ namespace eldanix
                     // and the status is not set to success.
                     try
                     {
-                        await File.WriteAllTextAsync(plikRaportuTxt, TxtLogi.Text, Encoding.UTF8, token);
+                        await File.WriteAllTextAsync(plikRaportuTxt, TxtLogi.Text, Encoding.UTF8, CancellationToken.None);
                         TxtLogi.AppendText($"{Langs.Lang.log_text_4}{plikRaportuTxt}\n");
                         TxtLogi.ScrollToEnd();
 
@@ -799,7 +799,7 @@ namespace eldanix
                         builder.Attachments.Add(plikRaportuCsv, CancellationToken.None);
                         raportEmail.Body = builder.ToMessageBody();
 
-                        await smtpClient.SendAsync(raportEmail, token);
+                        await smtpClient.SendAsync(raportEmail, CancellationToken.None);
                         TxtLogi.AppendText($"{Langs.Lang.mail_8}\n");
 
                         Status.Pozytywne(status_gotowy, $"{Langs.Lang.status_zakonczono}{wyslane}");
@@ -813,7 +813,7 @@ namespace eldanix
 
                     // Sends QUIT and closes the connection, but only when the loop and report step
                     // end without an exception escaping.
-                    await smtpClient.DisconnectAsync(true, token);
+                    await smtpClient.DisconnectAsync(true, CancellationToken.None);
                     TxtLogi.ScrollToEnd();
                 }
             }
