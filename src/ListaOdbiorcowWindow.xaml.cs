@@ -149,7 +149,7 @@ namespace eldanix
                     // The ObservableCollection notifies the bound grid, so the row vanishes
                     // without a reload.
                     int indeks = _listaOdbiorcow.IndexOf(odbiorca);
-                    _listaOdbiorcow.Remove(odbiorca);
+                    _listaOdbiorcow.RemoveAt(indeks);
                     if (!ZapiszDaneDoPliku()) // Od razu aktualizujemy plik CSV
                     {
                         _listaOdbiorcow.Insert(indeks, odbiorca);
