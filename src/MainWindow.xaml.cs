@@ -551,7 +551,7 @@ namespace eldanix
             // The port defaults to "465" when unset. The password is stored encrypted and is
             // decrypted with the same Syfer routine as the licence.
             string smtpEmail = BazaDanych.PobierzUstawienie("SmtpEmail", "");
-            string hexHaslo = BazaDanych.PobierzUstawienie("SmtpHaslo", "");
+            string zaszyfrowaneHaslo = BazaDanych.PobierzUstawienie("SmtpHaslo", "");
             string smtpHost = BazaDanych.PobierzUstawienie("SmtpHost", "");
             string smtpPortStr = BazaDanych.PobierzUstawienie("SmtpPort", "465");
 
@@ -562,7 +562,7 @@ namespace eldanix
             }
             // A null decryption result becomes empty. An empty password is rejected later, inside
             // the try block after the list has been read, so it is reported in the log.
-            string haslo = Syfer.OdszyfrujHaslo(hexHaslo)?.Trim() ?? "";
+            string haslo = Syfer.OdszyfrujHaslo(zaszyfrowaneHaslo)?.Trim() ?? "";
 
             btn_wyslij.IsEnabled = false;
             btn_stop.IsEnabled = true;
@@ -635,15 +635,15 @@ namespace eldanix
 
                     // Port 465 uses TLS from the start, and port 587 upgrades with STARTTLS. Any
                     // other port lets MailKit decide with Auto.
-                    SecureSocketOptions czulaOgoloona = SecureSocketOptions.Auto;
-                    if (smtpPort == 465) czulaOgoloona = SecureSocketOptions.SslOnConnect;
-                    else if (smtpPort == 587) czulaOgoloona = SecureSocketOptions.StartTls;
+                    SecureSocketOptions opcjeSzyfrowania = SecureSocketOptions.Auto;
+                    if (smtpPort == 465) opcjeSzyfrowania = SecureSocketOptions.SslOnConnect;
+                    else if (smtpPort == 587) opcjeSzyfrowania = SecureSocketOptions.StartTls;
 
                     TxtLogi.AppendText($"{string.Format(Langs.Lang.log_text_15, smtpHost, smtpPort)}\n");
                     TxtLogi.AppendText($"{string.Format(Langs.Lang.log_text_16, haslo.Length)}\n");
                     TxtLogi.ScrollToEnd();
 
-                    await smtpClient.ConnectAsync(smtpHost, smtpPort, czulaOgoloona, token);
+                    await smtpClient.ConnectAsync(smtpHost, smtpPort, opcjeSzyfrowania, token);
                     TxtLogi.AppendText($"{Langs.Lang.log_text_17}\n");
                     TxtLogi.ScrollToEnd();
 

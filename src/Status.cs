@@ -25,21 +25,21 @@ namespace eldanix
             textBox.Foreground = new SolidColorBrush(Colors.Transparent);
             SolidColorBrush brush = (SolidColorBrush)textBox.Foreground;
             Color Poczatek = (Color)ColorConverter.ConvertFromString(Wejscie);
-            Color Zwlok = (Color)ColorConverter.ConvertFromString(Wyjscie);
+            Color Koniec = (Color)ColorConverter.ConvertFromString(Wyjscie);
 
             ColorAnimationUsingKeyFrames _colorAnimation = new ColorAnimationUsingKeyFrames();
             _colorAnimation.KeyFrames.Add(new LinearColorKeyFrame(Poczatek, KeyTime.FromTimeSpan(TimeSpan.Zero)));
-            _colorAnimation.KeyFrames.Add(new LinearColorKeyFrame(Zwlok, KeyTime.FromTimeSpan(TimeSpan.FromSeconds(1))));
+            _colorAnimation.KeyFrames.Add(new LinearColorKeyFrame(Koniec, KeyTime.FromTimeSpan(TimeSpan.FromSeconds(1))));
 
             if (stan == true)
             {
-                _colorAnimation.KeyFrames.Add(new LinearColorKeyFrame(Zwlok, KeyTime.FromTimeSpan(TimeSpan.FromSeconds(2))));
+                _colorAnimation.KeyFrames.Add(new LinearColorKeyFrame(Koniec, KeyTime.FromTimeSpan(TimeSpan.FromSeconds(2))));
                 _colorAnimation.KeyFrames.Add(new LinearColorKeyFrame(Poczatek, KeyTime.FromTimeSpan(TimeSpan.FromSeconds(3))));
             }
             brush.BeginAnimation(SolidColorBrush.ColorProperty, _colorAnimation);
         }
 
-        public static async Task PozytywneAnimowane(TextBlock textBox, string wiadomosc)
+        public static async Task PokazAnimowane(TextBlock textBox, string wiadomosc)
         {
             if (textBox == null || string.IsNullOrEmpty(wiadomosc))
                 return;
@@ -68,7 +68,7 @@ namespace eldanix
             if (textBox == null || string.IsNullOrEmpty(wiadomosc))
                 return;
 
-            await PozytywneAnimowane(textBox, wiadomosc);
+            await PokazAnimowane(textBox, wiadomosc);
             GlowText(textBox, true, "#FF28a745", "#FFFFFFFF");
             GlowTlo(textBox, true, "#0028a745", "#FF28a745");
         }
@@ -77,7 +77,7 @@ namespace eldanix
             if (textBox == null || string.IsNullOrEmpty(wiadomosc))
                 return;
 
-            await PozytywneAnimowane(textBox, wiadomosc);
+            await PokazAnimowane(textBox, wiadomosc);
             GlowText(textBox, true, "#FFe21e13", "#FFFFFFFF");
             GlowTlo(textBox, true, "#00e21e13", "#FFe21e13");
         }
@@ -86,7 +86,7 @@ namespace eldanix
             if (textBox == null || string.IsNullOrEmpty(wiadomosc))
                 return;
 
-            await PozytywneAnimowane(textBox, wiadomosc);
+            await PokazAnimowane(textBox, wiadomosc);
             textBox.Foreground = (Brush)new BrushConverter().ConvertFromString("#28a745");
             textBox.Background = (Brush)new BrushConverter().ConvertFromString("transparent");
         }
@@ -95,7 +95,7 @@ namespace eldanix
             if (textBox == null || string.IsNullOrEmpty(wiadomosc))
                 return;
 
-            await PozytywneAnimowane(textBox, wiadomosc);
+            await PokazAnimowane(textBox, wiadomosc);
             textBox.Foreground = (Brush)new BrushConverter().ConvertFromString("#FFD8BC00");
             textBox.Background = (Brush)new BrushConverter().ConvertFromString("transparent");
         }
@@ -106,7 +106,7 @@ namespace eldanix
 
             await Task.Delay(3000);
 
-            await PozytywneAnimowane(textBox, wiadomosc);
+            await PokazAnimowane(textBox, wiadomosc);
             GlowText(textBox, false, "#FFFFFFFF", "#FF28a745");
             textBox.Background = (Brush)new BrushConverter().ConvertFromString("transparent");
         }
