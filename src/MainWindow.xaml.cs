@@ -27,7 +27,8 @@ using Microsoft.Web.WebView2.Core;
 using MimeKit;
 
 namespace eldanix
-{    public partial class MainWindow : Window
+{
+    public partial class MainWindow : Window
     {
         /// <summary>
         /// Lower-case language code ("pl" or "en") taken from LangSwitch. It builds the settings
@@ -176,12 +177,12 @@ namespace eldanix
             {
                 // The sample uses the format BtnWyslij_Click parses: an e-mail address, a
                 // semicolon, then the display name.
-                File.WriteAllText(PolskaCsv, $"klient1@domena.example;Jan Kowalski", Encoding.UTF8);
+                File.WriteAllText(PolskaCsv, "klient1@domena.example;Jan Kowalski", Encoding.UTF8);
             }
 
             if (!File.Exists(EnglishCsv))
             {
-                File.WriteAllText(EnglishCsv, $"client1@domain.example;John Doe", Encoding.UTF8);
+                File.WriteAllText(EnglishCsv, "client1@domain.example;John Doe", Encoding.UTF8);
             }
         }
 
@@ -214,7 +215,7 @@ namespace eldanix
                 // NavigationCompleted handler clears the page instead.
                 if (HtmlEditorWebView != null && HtmlEditorWebView.CoreWebView2 != null)
                 {
-                    _ = HtmlEditorWebView.ExecuteScriptAsync($"setHtmlContent('');");
+                    _ = HtmlEditorWebView.ExecuteScriptAsync("setHtmlContent('');");
                 }
             }
         }
@@ -364,7 +365,7 @@ namespace eldanix
                 }
                 else
                 {
-                    await HtmlEditorWebView.ExecuteScriptAsync($"setHtmlContent('');");
+                    await HtmlEditorWebView.ExecuteScriptAsync("setHtmlContent('');");
                 }
             }
             catch (Exception ex)
@@ -505,7 +506,8 @@ namespace eldanix
             {
                 // Keeps the full path for sending but shows only the file name. It swaps the grey
                 // italic placeholder for normal black text and shows the remove button.
-                _sciezkaZalacznika = openFileDialog.FileName;                txt_nazwa_zalacznika.Text = Path.GetFileName(_sciezkaZalacznika);
+                _sciezkaZalacznika = openFileDialog.FileName;
+                txt_nazwa_zalacznika.Text = Path.GetFileName(_sciezkaZalacznika);
                 txt_nazwa_zalacznika.Foreground = Brushes.Black;
                 txt_nazwa_zalacznika.FontStyle = FontStyles.Normal;
                 btn_usun_zalacznik.Visibility = Visibility.Visible;
@@ -730,7 +732,7 @@ namespace eldanix
                             message.Body = builder.ToMessageBody();
 
                             await smtpClient.SendAsync(message, token);
-                            TxtLogi.AppendText($"OK\n");
+                            TxtLogi.AppendText("OK\n");
                             wyslane++;
                             // Success row: address;name;1;OK.
                             await File.AppendAllTextAsync(plikRaportuCsv, $"{odbiorca.Email};{odbiorca.Nazwa};1;OK\n", Encoding.UTF8, token);
